@@ -2,6 +2,7 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.ComponentModel;
+using PropertyChangingEventArgs = Xamarin.Forms.PropertyChangingEventArgs;
 
 using Plugin.Multilingual;
 using elvoro.Helpers;
