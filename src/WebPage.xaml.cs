@@ -21,7 +21,7 @@ namespace elvoro
             this.mainWebView.Navigated += webOnEndNavigating;
 
             this.mainWebView.PropertyChanged += w_PropertyChanged;
-            this.mainWebView.PropertyChanging += w_PropertyChanings;
+            this.mainWebView.PropertyChanging += w_PropertyChanging;
 
 
         }
@@ -93,7 +93,7 @@ namespace elvoro
             var test = (sender as WebView).Source;
         }
 
-        private void w_PropertyChanings(object sender, PropertyChangingEventArgs e)
+        private void w_PropertyChanging(object sender, PropertyChangingEventArgs e)
         {
             var test = (sender as WebView).Source;
         }
