@@ -90,12 +90,10 @@ namespace elvoro
 
         private void w_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            var test = (sender as WebView).Source;
         }
 
         private void w_PropertyChanging(object sender, PropertyChangingEventArgs e)
         {
-            var test = (sender as WebView).Source;
         }
     }
 }
