@@ -67,17 +67,17 @@ namespace elvoro{
         }
 
         /// <summary>
-        /// The casts only work while the lists are the List instances built in the constructor.
+        /// Sets every title again, so its binding reads it in the current language.
         /// </summary>
         private void Listas()
         {
-            foreach (ListViewItem item in (List<ListViewItem>) itemsListView){
+            foreach (ListViewItem item in itemsListView){
                 item.Title = item._title;
             }
-            foreach (ListViewItem item in (List<ListViewItem>) itemsSettings){
+            foreach (ListViewItem item in itemsSettings){
                 item.Title = item._title;
             }
-            foreach (ListViewItem item in (List<ListViewItem>) itemsLanguages){
+            foreach (ListViewItem item in itemsLanguages){
                 item.Title = item._title;
             }
         }
