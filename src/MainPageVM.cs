@@ -69,7 +69,7 @@ namespace elvoro{
         /// <summary>
         /// Sets every title again, so its binding reads it in the current language.
         /// </summary>
-        private void Listas()
+        private void updateTitles()
         {
             foreach (ListViewItem item in itemsListView){
                 item.Title = item._title;
@@ -95,7 +95,7 @@ namespace elvoro{
             }
             
             // Runs even when no language is selected.
-            Listas();
+            updateTitles();
         }
     }
 }
